@@ -44,6 +44,7 @@ public static class Play
         Engine.Clear();
         AdColony.Ads.Reset();
         AppLovin.Reset();
+        GoogleMobileAds.Api.RewardBasedVideoAd.Reset();
         Errors.Clear();
         Time.timeScale = 1f;
         if (fresh)
