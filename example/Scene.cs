@@ -2,6 +2,7 @@
 // as the scene file would, and the screen as a player sees it.
 using System;
 using System.Text;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 public static class Scene
@@ -169,7 +170,8 @@ public static class Scene
     }
 
     /// <summary>
-    /// What the screen shows: each open popup, the text of the active labels, and the buttons.
+    /// What the screen shows: each open popup, the text of the active labels (without NGUI's colour
+    /// codes), and the buttons.
     /// </summary>
     public static string Screen(GameObject root)
     {
@@ -187,7 +189,7 @@ public static class Scene
             sb.AppendLine("== " + gameObject.name + " ==");
         var label = gameObject.GetComponent<UILabel>();
         if (null != label)
-            sb.AppendLine(string.Format("{0}: {1}", gameObject.name, label.text));
+            sb.AppendLine(string.Format("{0}: {1}", gameObject.name, Regex.Replace(label.text, @"\[([0-9A-Fa-f]{6,8}|-)\]", "")));
         else if (null != gameObject.GetComponent<UIButtonClick>())
             sb.AppendLine(string.Format("[{0}]", gameObject.name));
         for (int i = 0; i < transform.childCount; ++i)
