@@ -1,5 +1,6 @@
 // Stand-in for the Google Mobile Ads SDK: ad request, size, position and event data; ads load when the network is reachable.
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace GoogleMobileAds.Api
@@ -42,5 +43,31 @@ namespace GoogleMobileAds.Api
         internal static bool Reachable => Application.internetReachability != NetworkReachability.NotReachable;
 
         internal static AdFailedToLoadEventArgs Failure => new AdFailedToLoadEventArgs { Message = "Network Error: no internet connection" };
+    }
+
+    /// <summary>
+    /// Runs an ad's later events in the next frame, on the game's thread, as the player's own
+    /// action (closing the ad) would raise them.
+    /// </summary>
+    internal class AdEventQueue : MonoBehaviour
+    {
+        private static readonly Queue<Action> _events = new Queue<Action>();
+
+        internal static void NextFrame(Action raise)
+        {
+            // The queue's object goes with its scene; a new scene starts an empty queue.
+            if (null == GameObject.Find("AdEventQueue"))
+            {
+                _events.Clear();
+                new GameObject("AdEventQueue").AddComponent<AdEventQueue>();
+            }
+            _events.Enqueue(raise);
+        }
+
+        private void Update()
+        {
+            while (_events.Count > 0)
+                _events.Dequeue()();
+        }
     }
 }

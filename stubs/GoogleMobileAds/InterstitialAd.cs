@@ -1,4 +1,5 @@
-// Stand-in for the Google Mobile Ads SDK: a full-screen ad, loaded at once when the network is reachable, used up when shown.
+// Stand-in for the Google Mobile Ads SDK: a full-screen ad, loaded at once when the network is reachable, used up when
+// shown, and closed by the player in the next frame.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -35,7 +36,7 @@ namespace GoogleMobileAds.Api
                 return;
             _loaded = false;
             OnAdOpening?.Invoke(this, EventArgs.Empty);
-            OnAdClosed?.Invoke(this, EventArgs.Empty);
+            AdEventQueue.NextFrame(() => OnAdClosed?.Invoke(this, EventArgs.Empty));
         }
 
         public void Destroy()
