@@ -101,11 +101,12 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
     }
 
     /// <summary>
-    /// Reads a remote float the same way whatever the device's culture.
+    /// Reads a remote float the same way whatever the device's culture: a number the device wrote
+    /// with its own decimal separator, or one written with a point.
     /// </summary>
     public static float CultureNumeric(string value)
     {
-        return float.Parse(value, CultureInfo.InvariantCulture);
+        return float.Parse(value.Replace(CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator, "."), CultureInfo.InvariantCulture);
     }
 
     public void SetTimeScale(float value)
