@@ -56,6 +56,10 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
         AdsManager.Instance.Init();
         AdmobManager.Instance.SetBanner(true);
 
+        // A frame first, so the popup opens after every script's Start (the first deal puts the
+        // status to PLAY).
+        yield return null;
+
         float startTime = Time.realtimeSinceStartup;
         while (!FireBaseDatabaseManager.Instance._getGameInfo)
         {
