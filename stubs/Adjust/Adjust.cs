@@ -1,5 +1,4 @@
 // Stand-in for the Adjust SDK: tracked events are printed.
-using System;
 using UnityEngine;
 
 namespace com.adjust.sdk
@@ -18,8 +17,6 @@ namespace com.adjust.sdk
     {
         public static void trackEvent(AdjustEvent adjustEvent)
         {
-            if (adjustEvent == null)
-                throw new ArgumentNullException(nameof(adjustEvent));
             Debug.Log("Adjust: event " + adjustEvent.EventToken);
         }
     }

@@ -16,6 +16,7 @@ namespace UnityEngine
         private static readonly List<GameObject> _objects = new List<GameObject>();
         private static readonly List<Coroutine> _routines = new List<Coroutine>();
         private static readonly Stopwatch _clock = Stopwatch.StartNew();
+        private static readonly Dictionary<(Type, string), MethodInfo> _methods = new Dictionary<(Type, string), MethodInfo>();
         private static float _lastFrame;
 
         internal static float Now => (float)_clock.Elapsed.TotalSeconds;
@@ -70,25 +71,36 @@ namespace UnityEngine
         /// </summary>
         internal static bool Call(MonoBehaviour behaviour, string methodName, object value = null)
         {
-            for (var type = behaviour.GetType(); null != type; type = type.BaseType)
+            var method = FindMethod(behaviour.GetType(), methodName);
+            if (null == method)
+                return false;
+            try
             {
-                var method = type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                    .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length <= 1);
-                if (null == method)
-                    continue;
-                try
-                {
-                    var result = method.Invoke(behaviour, method.GetParameters().Length == 1 ? new[] { value } : null);
-                    if (result is IEnumerator routine)
-                        StartCoroutine(behaviour, routine);
-                }
-                catch (TargetInvocationException e)
-                {
-                    Debug.LogException(e.InnerException);
-                }
-                return true;
+                var result = method.Invoke(behaviour, method.GetParameters().Length == 1 ? new[] { value } : null);
+                if (result is IEnumerator routine)
+                    StartCoroutine(behaviour, routine);
             }
-            return false;
+            catch (TargetInvocationException e)
+            {
+                Debug.LogException(e.InnerException);
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The nearest declared method of that name with at most one parameter; looked up once a
+        /// type, since Update is called every frame.
+        /// </summary>
+        private static MethodInfo FindMethod(Type scriptType, string methodName)
+        {
+            MethodInfo method;
+            if (_methods.TryGetValue((scriptType, methodName), out method))
+                return method;
+            for (var type = scriptType; null != type && null == method; type = type.BaseType)
+                method = type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                    .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length <= 1);
+            _methods[(scriptType, methodName)] = method;
+            return method;
         }
 
         internal static Coroutine StartCoroutine(MonoBehaviour behaviour, IEnumerator routine)
