@@ -42,8 +42,9 @@ namespace AdColony
         public static event Action<InterstitialAd> OnClosed;
         public static event Action<InterstitialAd> OnAudioStarted;
         public static event Action<InterstitialAd> OnAudioStopped;
-        // Raised when an unshown ad times out, which takes longer than any run here.
+#pragma warning disable CS0414 // raised when an unshown ad times out, which takes longer than any run here
         public static event Action<InterstitialAd> OnExpiring;
+#pragma warning restore CS0414
 
         private static bool Reachable => Application.internetReachability != NetworkReachability.NotReachable;
 
