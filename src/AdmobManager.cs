@@ -71,8 +71,8 @@ public class AdmobManager : SingletonMonoBehaviour<AdmobManager>    // 구글 �
         // The same built request object is reused for the interstitial and the banner load.
         _bannerView.LoadAd(request);  // 배너를 로드합니다.
 
-        // The banner loads hidden; it is only shown once SetBanner has been called, which sets
-        // _callPosManager.
+        // The banner loads hidden; it is only shown once SetBanner(true) has been called, which
+        // sets _callPosManager.
         _bannerView.Hide();    // 배너를 보여주지 않습니다.
 
         _admobRewardVideo = RewardBasedVideoAd.Instance;
@@ -318,7 +318,7 @@ public class AdmobManager : SingletonMonoBehaviour<AdmobManager>    // 구글 �
     {
         if (!_isInit)
             return;
-        _callPosManager = true;
+        _callPosManager = isShow;
 
          // While offline the banner state is left alone, except that it is hidden for ad-free
          // players.

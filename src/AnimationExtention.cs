@@ -37,6 +37,8 @@ public class AnimationExtention : MonoBehaviour
     {
         // Each Play resets the speed to 1, so SetSpeed must be called after Play to take effect.
         _speed = 1.0f;
+        if (_playProc != null)
+            StopCoroutine(_playProc);
         _playProc = PlayAnimation();
         StartCoroutine(_playProc);
     }
@@ -59,6 +61,8 @@ public class AnimationExtention : MonoBehaviour
     {
         _clipname = clip;
         _speed = 1.0f;
+        if (_playProc != null)
+            StopCoroutine(_playProc);
         _playProc = PlayAnimation();
         StartCoroutine(_playProc);
     }
@@ -104,7 +108,7 @@ public class AnimationExtention : MonoBehaviour
             yield return null;
         }
         else
-            _animation.Play();
+            _animation.Play(_clipname);
 
         _speed = 1.0f;    // 스피드 배속을 1배속으로 초기화시키고,
         _playProc = null;    // 코루틴 변수를 없애줍니다.

@@ -17,7 +17,7 @@ public class ConvertData
 
         b.Serialize(m, data);
 
-        return System.Convert.ToBase64String(m.GetBuffer());
+        return System.Convert.ToBase64String(m.ToArray());
     }
 
     public static byte[] GetByteData(Object data)
@@ -27,7 +27,7 @@ public class ConvertData
 
         b.Serialize(m, data);
 
-        return m.GetBuffer();
+        return m.ToArray();
     }
 
     /// <summary>

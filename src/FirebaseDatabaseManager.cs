@@ -2,6 +2,7 @@ using Firebase;
 using Firebase.Database;
 using System;
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using System.Text;
 using System.Threading.Tasks;
 using UnityEngine;
@@ -246,9 +247,8 @@ public class FireBaseDatabaseManager : SingletonMonoBehaviour<FireBaseDatabaseMa
         _isAirPenguinBannerOn = false;
         _airPenguinUrl = "https://play.google.com/store/apps/details?id=com.example.partnergame&referrer=utm_source%3DExampleGame%26utm_medium%3Dbanner";
 
-        // Offline at start-up means _reference stays null. GetGameInfo takes its offline branch
-        // then, but it dereferences _reference if the network comes back before Init is called
-        // again.
+        // Offline at start-up means _reference stays null. GetGameInfo then uses the cache, even
+        // if the network comes back before Init is called again.
         if (Application.internetReachability == NetworkReachability.NotReachable)
             return;
 
@@ -258,7 +258,7 @@ public class FireBaseDatabaseManager : SingletonMonoBehaviour<FireBaseDatabaseMa
         if (dependencyStatus != Firebase.DependencyStatus.Available)
         {
             // The continuation runs on a worker thread, so InitializeFirebase can finish after
-            // Init has returned. GetGameInfo must not run before _reference is set.
+            // Init has returned. GetGameInfo uses the cache until _reference is set.
             Firebase.FirebaseApp.FixDependenciesAsync().ContinueWith(task =>
             {
                 dependencyStatus = Firebase.FirebaseApp.CheckDependencies();
@@ -291,15 +291,15 @@ public class FireBaseDatabaseManager : SingletonMonoBehaviour<FireBaseDatabaseMa
     }
 
     /// <summary>
-    /// Loads the settings. Offline, it uses the cache. Online, it compares the remote DataVersion
-    /// with the cached one and reads GameInfo only when the remote version is newer. Callers poll
-    /// _getGameInfo for completion.
+    /// Loads the settings. Offline, or before Firebase is set up, it uses the cache. Online, it
+    /// compares the remote DataVersion with the cached one and reads GameInfo only when the remote
+    /// version is newer. Callers poll _getGameInfo for completion.
     /// </summary>
     public void GetGameInfo()
     {
         _getGameInfo = false;
 
-        if (Application.internetReachability == NetworkReachability.NotReachable)
+        if (Application.internetReachability == NetworkReachability.NotReachable || _reference == null)
         {
             GameManager.Instance._isUpdate = false;
             // Must run before SetStoredConfigData, which reads from _configData.
@@ -433,9 +433,10 @@ public class FireBaseDatabaseManager : SingletonMonoBehaviour<FireBaseDatabaseMa
     }
 
     /// <summary>
-    /// Ends loading from outside. Late callbacks see _getGameInfo and return, and no notices or
-    /// update prompt are shown.
+    /// Ends loading from outside, once a GameInfo answer being read has been taken in. Late
+    /// callbacks see _getGameInfo and return, and no notices or update prompt are shown.
     /// </summary>
+    [MethodImpl(MethodImplOptions.Synchronized)]
     public void StopGetGameInfo()
     {
         _getGameInfo = true;
@@ -444,6 +445,7 @@ public class FireBaseDatabaseManager : SingletonMonoBehaviour<FireBaseDatabaseMa
         GameManager.Instance._isUpdate = false;
     }
 
+    [MethodImpl(MethodImplOptions.Synchronized)]
     private void OnGameInfo(Task<DataSnapshot> task)
     {
         if (_getGameInfo)
@@ -451,50 +453,30 @@ public class FireBaseDatabaseManager : SingletonMonoBehaviour<FireBaseDatabaseMa
 
         if (task.IsFaulted)
         {
-            // On failure _isUpdate is set, but the fields keep the Init defaults and are not
-            // restored from the cache.
             GameManager.Instance._isUpdate = false;
+            SetStoredConfigData();
         }
         else
         {
-            // Versions become integers by joining their parts. A one-digit last part gets a 0 pad,
-            // so "1.2.3" becomes 1203 and "1.2.13" becomes 1213. Only three parts are supported
-            // when the last part has one digit.
+            // Versions compare part by part as numbers, a missing part counting as 0, so "1.2.13"
+            // is newer than "1.2.3" and "1.10" newer than "1.9.5".
             var t_versionArray = GameManager.Instance._gameVersion.Split('.');
 
             _sb.Length = 0;
             _sb.AppendFormat("{0}/{1}", _os, _version);
             var t_newVersionArray = task.Result.Child(_sb.ToString()).Value.ToString().Split('.');
 
-            string t_convert = string.Empty;
-            string t_newCovert = string.Empty;
-
-            if (t_versionArray[t_versionArray.Length - 1].Length == 1)
+            int t_compare = 0;
+            for (int i = 0; t_compare == 0 && i < Math.Max(t_versionArray.Length, t_newVersionArray.Length); i++)
             {
-                t_convert = string.Format("{0}{1}0{2}", t_versionArray[0], t_versionArray[1], t_versionArray[2]);
+                var t_nowVersion = i < t_versionArray.Length ? Convert.ToInt32(t_versionArray[i]) : 0;
+                var t_remoteVersion = i < t_newVersionArray.Length ? Convert.ToInt32(t_newVersionArray[i]) : 0;
+                t_compare = t_nowVersion.CompareTo(t_remoteVersion);
             }
-            else
-            {
-                for (int i = 0; i < t_versionArray.Length; i++)
-                    t_convert = string.Format("{0}{1}", t_convert, t_versionArray[i]);
-            }
-
-            if (t_newVersionArray[t_newVersionArray.Length - 1].Length == 1)
-            {
-                t_newCovert = string.Format("{0}{1}0{2}", t_newVersionArray[0], t_newVersionArray[1], t_newVersionArray[2]);
-            }
-            else
-            {
-                for (int i = 0; i < t_newVersionArray.Length; i++)
-                    t_newCovert = string.Format("{0}{1}", t_newCovert, t_newVersionArray[i]);
-            }
-
-            var t_nowVersion = int.Parse(t_convert);
-            var t_remoteVersion = int.Parse(t_newCovert);
 
             // _isUpdate is only ever set to true here. The caller is expected to have left it
             // false.
-            if (t_nowVersion < t_remoteVersion)
+            if (t_compare < 0)
             {
                 GameManager.Instance._isUpdate = true;
             }

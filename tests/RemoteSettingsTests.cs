@@ -58,12 +58,41 @@ public class RemoteSettingsTests
         Assert.False(G._isUpdate);
     }
 
-    [Fact]
-    public void TheGameIsNotOutOfDateAgainstItsOwnVersion()
+    [Theory]
+    [InlineData("1.2.3", false)]
+    [InlineData("1.2", false)]
+    [InlineData("1.10", true)]
+    public void TheGameIsOutOfDateOnlyAgainstANewerVersion(string remote, bool update)
     {
-        Play.Start(Play.Database(db => db["GameInfo"]["Aos"]["Version"] = "1.2.3"));
+        Play.Start(Play.Database(db => db["GameInfo"]["Aos"]["Version"] = remote));
 
-        Assert.False(G._isUpdate);
+        Assert.Equal(update, G._isUpdate);
+    }
+
+    [Fact]
+    public void TheCachedSettingsHoldWhenTheDatabaseCannotBeRead()
+    {
+        Play.Start(Play.Database());
+        Reference().UpdateChildrenAsync(new Dictionary<string, object> { ["DataVersion/Version"] = 4 });
+        M.Init();
+        Assert.Equal(5, M._dailyMissionRewardCount);
+
+        var answers = new Answers();
+        Task.Factory.StartNew(M.GetGameInfo, CancellationToken.None, TaskCreationOptions.None, answers);
+        answers.Next(); // asks for the version
+        var database = typeof(DatabaseReference).GetField("_database", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Reference());
+        typeof(FirebaseDatabase).GetField("Problem", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(database, "the network is gone");
+        answers.Next(); // the version is newer: asks for GameInfo, which fails
+        answers.Next();
+        Assert.True(M._getGameInfo);
+        Assert.Equal(7, M._dailyMissionRewardCount);
+
+        // Offline when Firebase would be set up, online again when the settings are asked for.
+        Play.Start(Play.Database(), offline: true, fresh: false);
+        Environment.SetEnvironmentVariable("UNITY_OFFLINE", null);
+        M.GetGameInfo();
+        Assert.True(M._getGameInfo);
+        Assert.Equal(7, M._dailyMissionRewardCount);
     }
 
     [Fact]

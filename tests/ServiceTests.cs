@@ -108,6 +108,24 @@ public class ServiceTests
     }
 
     [Fact]
+    public void PlayingAgainStartsOverAndANamedClipIsTheOnePlayed()
+    {
+        Play.Start(Play.Database());
+        var paper = IngameUIController.Instance._colorPaper; // 1.5 s, Once
+        paper.Play();
+        Engine.Run(1f);
+        paper.Play();
+        Engine.Run(0.8f); // the first playback would end both at 1.5 s
+        Assert.True(paper._isPlaying);
+        Assert.InRange(paper._animation["ColorPaper"].normalizedTime, 0.4f, 0.9f);
+
+        paper._animation.AddClip(new AnimationClip { name = "Burst", length = 0.5f }, "Burst");
+        paper._isUseTimeScale = true;
+        paper.Play("Burst");
+        Assert.True(paper._animation.IsPlaying("Burst"));
+    }
+
+    [Fact]
     public void SetPurchaseLogSendsEachParameterUnderItsName()
     {
         Play.Start(Play.Database());

@@ -156,8 +156,9 @@ namespace UnityEngine
     {
         private readonly Dictionary<string, AnimationState> _states = new Dictionary<string, AnimationState>();
 
+        private string _playing;
+
         public AnimationClip clip { get; set; }
-        public bool isPlaying { get; private set; }
 
         public AnimationState this[string name] => _states[name];
 
@@ -173,13 +174,18 @@ namespace UnityEngine
 
         public bool Play(string animation)
         {
-            isPlaying = _states.ContainsKey(animation);
-            return isPlaying;
+            _playing = _states.ContainsKey(animation) ? animation : null;
+            return null != _playing;
+        }
+
+        public bool IsPlaying(string name)
+        {
+            return name == _playing;
         }
 
         public void Stop()
         {
-            isPlaying = false;
+            _playing = null;
         }
 
         /// <summary>
