@@ -1,7 +1,6 @@
 using System.Text;
 
 using UnityEngine;
-using UnityEngine.Profiling;
 
 public class ExceptionHandler : SingletonMonoBehaviour<ExceptionHandler>
 {

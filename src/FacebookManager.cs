@@ -1,7 +1,4 @@
-using System.Security.Cryptography;
-
 using Facebook.Unity;
-using Facebook.MiniJSON;
 using UnityEngine;
 
 public class FacebookManager : SingletonMonoBehaviour<FacebookManager>

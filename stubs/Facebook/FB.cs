@@ -25,11 +25,3 @@ namespace Facebook.Unity
         }
     }
 }
-
-namespace Facebook.MiniJSON
-{
-    /// <summary>Placeholder so that `using Facebook.MiniJSON;` compiles.</summary>
-    public static class Json
-    {
-    }
-}

@@ -151,13 +151,3 @@ namespace UnityEngine
         }
     }
 }
-
-namespace UnityEngine.Profiling
-{
-    /// <summary>
-    /// Placeholder: the scripts name the namespace but call nothing in it.
-    /// </summary>
-    public static class Profiler
-    {
-    }
-}
