@@ -65,8 +65,7 @@ public class AdmobManager : SingletonMonoBehaviour<AdmobManager>    // 구글 �
         _bannerView.OnAdFailedToLoad += _bannerView_OnAdFailedToLoad;
         _bannerView.OnAdOpening += _bannerView_OnAdOpening;
 
-        var requestBuilder = new AdRequest.Builder();
-        var request = requestBuilder.Build();
+        var request = new AdRequest.Builder().Build();
         _interstitial.LoadAd(request);    // 광고 로드합니다.
         // The same built request object is reused for the interstitial and the banner load.
         _bannerView.LoadAd(request);  // 배너를 로드합니다.
@@ -182,8 +181,7 @@ public class AdmobManager : SingletonMonoBehaviour<AdmobManager>    // 구글 �
 
         // Cleared before reloading so a failure of this new request can start another retry.
         _delayLoadBanner = null;
-        var requestBuilder = new AdRequest.Builder();
-        var request = requestBuilder.Build();
+        var request = new AdRequest.Builder().Build();
         _bannerView.LoadAd(request);    // 배너를 요청합니다.
     }
 
@@ -214,8 +212,7 @@ public class AdmobManager : SingletonMonoBehaviour<AdmobManager>    // 구글 �
 
     void EventAdClose(object sender, EventArgs args)    // 인터스티셜이 닫혔을 때,
     {
-        var requestBuilder = new AdRequest.Builder();    // 새로 로드를 합니다.
-        var request = requestBuilder.Build();
+        var request = new AdRequest.Builder().Build();    // 새로 로드를 합니다.
         // The closed interstitial is used up, so a new one is loaded before clearing the opening
         // flag.
         _interstitial.LoadAd(request);
@@ -271,8 +268,7 @@ public class AdmobManager : SingletonMonoBehaviour<AdmobManager>    // 구글 �
                 }
                 else    // 인터스티셜 광고가 로드되지 않았을 때,
                 {
-                    var requestBuilder = new AdRequest.Builder();    // 광고를 새로 로드하고
-                    var request = requestBuilder.Build();
+                    var request = new AdRequest.Builder().Build();    // 광고를 새로 로드하고
                     _interstitial.LoadAd(request);
                     return false;
                 }
@@ -288,8 +284,7 @@ public class AdmobManager : SingletonMonoBehaviour<AdmobManager>    // 구글 �
                 }
                 else    // 인터스티셜 광고가 로드되지 않았을 때,
                 {
-                    var requestBuilder = new AdRequest.Builder();    // 광고를 새로 로드하고
-                    var request = requestBuilder.Build();
+                    var request = new AdRequest.Builder().Build();    // 광고를 새로 로드하고
                     _interstitial.LoadAd(request);
                     return false;
                 }
@@ -307,8 +302,7 @@ public class AdmobManager : SingletonMonoBehaviour<AdmobManager>    // 구글 �
         _interstitial = new InterstitialAd(_fullBannerId);
         _interstitial.OnAdClosed += EventAdClose;
         _interstitial.OnAdLoaded += EventAdLoaded;
-        var requestBuilder = new AdRequest.Builder();
-        var request = requestBuilder.Build();
+        var request = new AdRequest.Builder().Build();
         _interstitial.LoadAd(request);
     }
     #endregion
