@@ -113,7 +113,6 @@ public class AdsManager : SingletonMonoBehaviour<AdsManager>    // 광고 관리
         _Ad = null;
         AdOptions new_options = new AdOptions();
         new_options.ShowPostPopup = false;
-        new_options.ShowPostPopup = false;
         Ads.RequestInterstitialAd(_adcolonyZoneId[0],new_options);
     }
 
@@ -147,9 +146,8 @@ public class AdsManager : SingletonMonoBehaviour<AdsManager>    // 광고 관리
                     SingletonMonoBehaviour<SoundManager>.Instance.SwitchBgm(true);
                 break;
             case REWARDAPPROVEDINFO:
-                string[] _results = _event.Split(new char[] { '|' });
-                double _rewardAmount = double.Parse(_results[1]);
-                string _rewardType = _results[2];
+                double _rewardAmount = double.Parse(_appLovinEvent[1]);
+                string _rewardType = _appLovinEvent[2];
                 // The parsed amount and type are not used; only the approval flag matters for the
                 // callback.
                 _appLovinReward = true;
