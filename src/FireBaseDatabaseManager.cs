@@ -26,10 +26,7 @@ public class FireBaseDatabaseManager : SingletonMonoBehaviour<FireBaseDatabaseMa
     private const string _gameInfo = "GameInfo";
     private const string _cardDeck = "CardDeck";
 
-    /// <summary>
-    /// The same "DataVersion" literal as _configDataVersionName. Only this one is used, as the
-    /// database node that holds the remote config version.
-    /// </summary>
+    // The node that holds the remote config version, under Version.
     private const string _dataVersion = "DataVersion";
     private const string _ios = "Ios";
     private const string _aos = "Aos";
@@ -90,8 +87,6 @@ public class FireBaseDatabaseManager : SingletonMonoBehaviour<FireBaseDatabaseMa
 
     private const string _airPenguinBanner = "AirPenguinBanner";
     private const string _airPenguin = "AirPenguinUrl";
-
-    private const string _configDataVersionName = "DataVersion";
     #endregion
 
     #region Data.
@@ -346,12 +341,9 @@ public class FireBaseDatabaseManager : SingletonMonoBehaviour<FireBaseDatabaseMa
         }
         else
         {
-            _sb.Length = 0;
-            _sb.Append(_version);
-
             // A missing Version node throws here. Nothing catches it, so _getGameInfo never
             // becomes true.
-            _configDataVersion = Convert.ToInt32((task.Result.Child(_sb.ToString()).Value).ToString());
+            _configDataVersion = Convert.ToInt32(task.Result.Child(_version).Value.ToString());
 
             // A remote version equal to or lower than the cached one keeps the cache, so the
             // database version must be raised for new values to reach clients.
@@ -617,7 +609,7 @@ public class FireBaseDatabaseManager : SingletonMonoBehaviour<FireBaseDatabaseMa
                 _isDailyMissionFullbanner = false;
 
             // 에어펭귄.
-            _isAirPenguinBannerOn = Convert.ToInt32(task.Result.Child(_airPenguinBanner).Value.ToString()) == 0 ? false : true;
+            _isAirPenguinBannerOn = Convert.ToInt32(task.Result.Child(_airPenguinBanner).Value.ToString()) != 0;
             _airPenguinUrl = task.Result.Child(string.Format("{0}/{1}", _os, _airPenguin)).Value.ToString();
 
             // Init copies the fields and _configDataVersion into the cache. Notices are saved
