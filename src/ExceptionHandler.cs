@@ -46,8 +46,7 @@ public class ExceptionHandler : SingletonMonoBehaviour<ExceptionHandler>
         string subject = MyEscapeURL(_subject);
         _sb.Length = 0;
         _emailSb.Length = 0;
-        string version = string.Empty;
-        version = Application.version;
+        string version = Application.version;
         string data = string.Empty;
         if (EncryptedPlayerPrefs.HasKey(SingletonMonoBehaviour<GameManager>.Instance.FILENAME))
             data = EncryptedPlayerPrefs.GetString(SingletonMonoBehaviour<GameManager>.Instance.FILENAME);

@@ -38,10 +38,8 @@ public class CScrollFocus
     {
         Vector3 drag = new Vector3();
         Vector4 maxRange = m_Panel.finalClipRegion;
-        float fSize = 0;
         if(m_bHorizontal)
         {
-            fSize = maxRange.z;
             float fMax = m_InitBound + position;
             float fMin = m_InitBound + maxRange.z * 0.5f;
             // Clamped so the view never scrolls before the start of the list; for vertical lists,
@@ -51,7 +49,6 @@ public class CScrollFocus
         }
         else
         {
-            fSize = maxRange.w;
             float fMax = m_InitBound - position;
             float fMin = m_InitBound - maxRange.w * 0.5f;
             fMax = Mathf.Min(fMax, fMin);
@@ -63,7 +60,7 @@ public class CScrollFocus
 
      }
 }
-// ScrollFucus
+// ScrollFocus
 //*************************************************************************
 
 

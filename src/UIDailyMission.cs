@@ -65,14 +65,10 @@ public class UIDailyMission : SingletonMonoBehaviour<UIDailyMission>
             SingletonMonoBehaviour<GameManager>.Instance.SavePlayInfo();
         }
 
-        _sb.Length = 0;
-        _sb.Append("select * from mission");
-        List<Hashtable> GameDataList = SingletonMonoBehaviour<GameData>.Instance.GetGameData(_sb.ToString());
+        List<Hashtable> GameDataList = SingletonMonoBehaviour<GameData>.Instance.GetGameData("select * from mission");
         for (int i = 0; i < GameDataList.Count; ++i)
         {
-            _sb.Length = 0;
-            _sb.Append("id");
-            int _id = Convert.ToInt32(GameDataList[i][_sb.ToString()].ToString());
+            int _id = Convert.ToInt32(GameDataList[i]["id"].ToString());
             _sb.Length = 0;
             _sb.AppendFormat("destparam{0}", SingletonMonoBehaviour<GameManager>.Instance._playData._dailyMissionLevel);
             // Rows whose id is outside 0 to 3 are ignored, and a kind with no row keeps its
@@ -114,9 +110,6 @@ public class UIDailyMission : SingletonMonoBehaviour<UIDailyMission>
             {
                 _airPenguinBanner.SetActive(true);
             }
-            else
-            {
-            }
         }
         else
         {
@@ -140,9 +133,6 @@ public class UIDailyMission : SingletonMonoBehaviour<UIDailyMission>
         && SingletonMonoBehaviour<GameManager>.Instance._playData._isAirPenguinBanner == false)
         {
             _airPenguinBanner.SetActive(true);
-        }
-        else
-        {
         }
     }
 
@@ -346,7 +336,7 @@ public class UIDailyMission : SingletonMonoBehaviour<UIDailyMission>
             _title[index].text = _sb.ToString();
             // A target of 0 makes this a division by zero, which gives NaN or infinity rather than
             // throwing.
-            _sliders[index].value = (float)SingletonMonoBehaviour<GameManager>.Instance._playData._currentDailyPoint / (float)_point;
+            _sliders[index].value = (float)SingletonMonoBehaviour<GameManager>.Instance._playData._currentDailyPoint / _point;
             _sb.Length = 0;
             _sb.AppendFormat("{0:#,##0} / {1:#,##0}", SingletonMonoBehaviour<GameManager>.Instance._playData._currentDailyPoint, _point);
             _pointsLabel[index].text   = _sb.ToString();
@@ -373,7 +363,7 @@ public class UIDailyMission : SingletonMonoBehaviour<UIDailyMission>
             _sb.Length = 0;
             _sb.AppendFormat(SingletonMonoBehaviour<MessageManager>.Instance.GetMessage(98), _continueWin);
             _title[index].text = _sb.ToString();
-            _sliders[index].value = (float)SingletonMonoBehaviour<GameManager>.Instance._playData._currentDailyContinueWin / (float)_continueWin;
+            _sliders[index].value = (float)SingletonMonoBehaviour<GameManager>.Instance._playData._currentDailyContinueWin / _continueWin;
             _sb.Length = 0;
             _sb.AppendFormat("{0:#,##0} / {1:#,##0}", SingletonMonoBehaviour<GameManager>.Instance._playData._currentDailyContinueWin, _continueWin);
             _pointsLabel[index].text   = _sb.ToString();
@@ -401,7 +391,7 @@ public class UIDailyMission : SingletonMonoBehaviour<UIDailyMission>
             _sb.AppendFormat(SingletonMonoBehaviour<MessageManager>.Instance.GetMessage(99), _timeAttack, 3);
             _title[index].text = _sb.ToString();
             // The bar fills in thirds; for example 2 wins gives 2/3.
-            _sliders[index].value = (float)SingletonMonoBehaviour<GameManager>.Instance._playData._currentDailyTimeAttack / 3.0f;
+            _sliders[index].value = SingletonMonoBehaviour<GameManager>.Instance._playData._currentDailyTimeAttack / 3.0f;
             _sb.Length = 0;
             _sb.AppendFormat("{0:#,##0} / {1:#,##0}", SingletonMonoBehaviour<GameManager>.Instance._playData._currentDailyTimeAttack, 3);
             _pointsLabel[index].text   = _sb.ToString();
@@ -428,7 +418,7 @@ public class UIDailyMission : SingletonMonoBehaviour<UIDailyMission>
             _sb.Length = 0;
             _sb.AppendFormat(SingletonMonoBehaviour<MessageManager>.Instance.GetMessage(100), _winsInARow);
             _title[index].text = _sb.ToString();
-            _sliders[index].value = (float)SingletonMonoBehaviour<GameManager>.Instance._playData._currentDailyWinsInARow / (float)_winsInARow;
+            _sliders[index].value = (float)SingletonMonoBehaviour<GameManager>.Instance._playData._currentDailyWinsInARow / _winsInARow;
             _sb.Length = 0;
             _sb.AppendFormat("{0:#,##0} / {1:#,##0}", SingletonMonoBehaviour<GameManager>.Instance._playData._currentDailyWinsInARow, _winsInARow);
             _pointsLabel[index].text   = _sb.ToString();

@@ -59,11 +59,9 @@ public class UINewGameCardChange : SingletonMonoBehaviour<UINewGameCardChange>
             }
             else
             {
-                var reachability = Application.internetReachability;
-
                 // With no connection the ad button stays visible so a tap explains the problem;
                 // with a connection but no ad ready the no-ad notice shows instead.
-                switch (reachability)
+                switch (Application.internetReachability)
                 {
                     case NetworkReachability.NotReachable:
                         _newGameAdBtn.SetActive(true);
@@ -98,9 +96,7 @@ public class UINewGameCardChange : SingletonMonoBehaviour<UINewGameCardChange>
         // message and stops before anything changes.
         if(SingletonMonoBehaviour<GameManager>.Instance._playData._isCardSwitchItem == false)
         {
-            var reachability = Application.internetReachability;
-
-            switch (reachability)
+            switch (Application.internetReachability)
             {
                 case NetworkReachability.NotReachable:
                     SingletonMonoBehaviour<MessagePopupManager>.Instance.PopupMessage(SingletonMonoBehaviour<MessageManager>.Instance.GetMessage(44), SingletonMonoBehaviour<MessageManager>.Instance.GetMessage(91), BUTTON_KIND.OK);
