@@ -19,18 +19,18 @@ public class CScrollFocus
     {
         m_Panel = m_ScrollView.GetComponent<UIPanel>();
         Vector4 baseRange = m_Panel.baseClipRegion;
-        Vector2 halfSize = new Vector2(baseRange.z, baseRange.w);
+        Vector2 clipSize = new Vector2(baseRange.z, baseRange.w);
 
         if (m_ScrollView.movement == UIScrollView.Movement.Horizontal)
         {
             m_bHorizontal = true;
             // For example, a clip width of 400 gives -200, the left edge relative to the centre.
-            m_InitBound = -halfSize.x * 0.5f;
+            m_InitBound = -clipSize.x * 0.5f;
         }
         else
         {
             m_bHorizontal = false;
-            m_InitBound = halfSize.y * 0.5f;
+            m_InitBound = clipSize.y * 0.5f;
         }
     }
 
