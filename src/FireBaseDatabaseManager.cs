@@ -26,7 +26,7 @@ public class FireBaseDatabaseManager : SingletonMonoBehaviour<FireBaseDatabaseMa
     private const string _gameInfo = "GameInfo";
     private const string _cardDeck = "CardDeck";
 
-    // The node that holds the remote config version, under Version.
+    // The node whose Version child holds the remote config version.
     private const string _dataVersion = "DataVersion";
     private const string _ios = "Ios";
     private const string _aos = "Aos";
